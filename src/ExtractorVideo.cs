@@ -716,7 +716,7 @@ namespace DRALAVO {
         }
 
         private void InitializeComponent() {
-            components = new Container();
+            components = new System.ComponentModel.Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(ExtractorVideo));
             videoPlayer = new AxWindowsMediaPlayer();
             input = new TextBox();
