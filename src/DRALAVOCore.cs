@@ -120,9 +120,8 @@ namespace DRALAVO
                 Console.WriteLine(target);
                 using (var ffmpeg = new Javi.FFmpeg.FFmpeg(Application.StartupPath + "\\ffmpeg.exe"))
                 {
-                    // Paths are quoted so spaces survive. A path containing { or } makes
-                    // string.Format throw, and the catch turns that into false.
-                    string args = string.Format(@"-i " + "\"" + source + "\"" + " \"" + target + "\"", new object[0]);
+                    // Paths are quoted so spaces survive.
+                    string args = @"-i " + "\"" + source + "\"" + " \"" + target + "\"";
                     ffmpeg.Run(source, target, args);
                     return true;
                 }
@@ -197,12 +196,11 @@ namespace DRALAVO
                 if (dta.Contains("Patch Notes"))
                 {
                     // State 0 looks for the id, state 1 skips to the end of that tag, and state 2
-                    // collects text up to "</p>". The id is matched as a prefix, so the first id
-                    // that starts with "notes_" + Version wins.
+                    // collects text up to "</p>". The id is matched whole, closing quote included.
                     foreach (char c in dta)
                     {
                         readLetters += c;
-                        if (readLetters.Contains("id=\"notes_" + Version))
+                        if (readLetters.Contains("id=\"notes_" + Version + "\""))
                         {
                             readLetters = "";
                             detectNotesAndRead = 1;
@@ -302,10 +300,9 @@ namespace DRALAVO
             var lyricsData = GetWebsiteData(link);
             int endOfDisclaimer = lyricsData.IndexOf("that. -->");
             int endOfLyrics = lyricsData.IndexOf("</div>", endOfDisclaimer);
-            // 9 is the length of the marker "that. -->". The slice runs 9 characters past
-            // endOfLyrics, so it takes in the closing "</div>" that FixLyrics strips. A missing
-            // marker makes IndexOf throw, and getLyrics catches that.
-            var lyrics = lyricsData.Substring(endOfDisclaimer + 9, endOfLyrics - endOfDisclaimer);
+            // 9 is the length of the marker "that. -->". The slice ends where "</div>" starts. A
+            // missing marker makes IndexOf throw, and getLyrics catches that.
+            var lyrics = lyricsData.Substring(endOfDisclaimer + 9, endOfLyrics - endOfDisclaimer - 9);
             lyrics = FixLyrics(lyrics);
             if (showPopups)
             {
@@ -341,7 +338,7 @@ namespace DRALAVO
             int start = page.IndexOf("href=\"", index) + 8;
             int end = page.IndexOf("\">", start);
             string artistLink = page.Substring(start, end - start);
-            int secondEnd = page.IndexOf("\">", end);
+            int secondEnd = page.IndexOf("\">", end) + 2;
             int finalEnd = page.IndexOf("</a><br>", secondEnd);
             if (finalEnd != -1)
             {
@@ -520,9 +517,8 @@ namespace DRALAVO
             }
             if (found == null) return -1;
             Console.WriteLine(found);
-            // The search above ignores case, but this one is exact. A title whose case differs
-            // from the page returns -1 here.
-            return page.IndexOf("{s:\"" + found);
+            // This search ignores case too, so a title whose case differs from the page is found.
+            return page.IndexOf("{s:\"" + found, StringComparison.OrdinalIgnoreCase);
         }
 
         static string getSongDetailsQuickly(char searchChar, string page, string songName, string artistName, bool showPopups)
@@ -568,14 +564,10 @@ namespace DRALAVO
         {
             Console.WriteLine("The delta is sc:" + searchChar + " sn" + songName + " an" + artistName);
             string quickDetails = getSongDetailsQuickly(searchChar, page, songName, artistName, showPopups);
-            // The +4 skips the 4-character prefix {s:".
-            int nameIndex = pageSongNameLocation(page, songName) + 4;
-            int linkStart = page.IndexOf("\", h:\"", nameIndex) + 7;
-            // Album and year are worked out before the quick result is checked. An exception here
-            // also aborts a lookup that the quick path alone would have answered.
-            string[] alrev = GetAlbumAndYearFromPage(page, page.IndexOf(page.Substring(linkStart, page.IndexOf("\"", linkStart) - linkStart)));
-            Console.WriteLine("Album is " + alrev[0] + " and year is " + alrev[1]);
-            if (quickDetails != null) return new string[] { quickDetails, alrev[0], alrev[1] };
+            int nameIndex = pageSongNameLocation(page, songName);
+            // Without the song in the song list, album and year are unknown, so the quick path's
+            // lyrics come back alone.
+            if (nameIndex == -1 && quickDetails != null) return new string[] { quickDetails, "", "" };
             if (nameIndex == -1)
             {
                 if (showPopups)
@@ -587,8 +579,14 @@ namespace DRALAVO
                 }
                 File.Delete(Directory.GetParent(Application.UserAppDataPath)
                             + "\\LyricsContent\\" + searchChar.ToString() + "\\details_" + ReplaceInvalidChars(artistName) + ".dralavo");
-                return new string[] { "", alrev[0], alrev[1] };
+                return new string[] { "", "", "" };
             }
+            // The +4 skips the 4-character prefix {s:".
+            nameIndex += 4;
+            int linkStart = page.IndexOf("\", h:\"", nameIndex) + 7;
+            string[] alrev = GetAlbumAndYearFromPage(page, page.IndexOf(page.Substring(linkStart, page.IndexOf("\"", linkStart) - linkStart)));
+            Console.WriteLine("Album is " + alrev[0] + " and year is " + alrev[1]);
+            if (quickDetails != null) return new string[] { quickDetails, alrev[0], alrev[1] };
             string linkLyrics = page.Substring(linkStart, page.IndexOf("\"", linkStart) - linkStart);
             string songLyrics = ExtractLyrics(linkLyrics, showPopups);
             return new string[] { songLyrics, alrev[0], alrev[1] };
@@ -611,9 +609,6 @@ namespace DRALAVO
                 }
                 else return null;
             }
-            File.Decrypt(Directory.GetParent(Application.UserAppDataPath)
-                    + "\\LyricsContent\\" + searchChar.ToString()
-                    + "\\details_" + ReplaceInvalidChars(artist) + ".dralavo");
             string page = Encoding.UTF8.GetString(File.ReadAllBytes(Directory.GetParent(Application.UserAppDataPath) + 
                 "\\LyricsContent\\" + searchChar.ToString() + "\\details_" + ReplaceInvalidChars(artist) + ".dralavo"));
 

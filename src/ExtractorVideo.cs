@@ -39,6 +39,8 @@ namespace DRALAVO {
         Button removeList;
         Button downloadVideoListButton;
         Button downloadAudioListButton;
+        Button previewVideoButton;
+        Button downloadPreviewButton;
         ToolStripMenuItem openResult;
         /// <summary>
         /// The first entry becomes the save dialog's default extension, and filters appear in array
@@ -181,7 +183,7 @@ namespace DRALAVO {
                     IStreamInfo[] streamInfos = null;
                     // The extension is reduced to bare form to match Container.ToString(), e.g.
                     // ".mp4" becomes "mp4".
-                    string selectedExtension = dialog.DefaultExtension.Replace(".", string.Empty).Replace("*", string.Empty).Trim();
+                    string selectedExtension = Path.GetExtension(dialog.FileName).Replace(".", string.Empty).Replace("*", string.Empty).Trim();
                     Console.WriteLine(selectedExtension);
                     bool conversionNeeded = false;
 
@@ -458,6 +460,8 @@ namespace DRALAVO {
                 downloadAudioListButton.Visible = true;
                 downloadVideoButton.Visible = false;
                 downloadAudioButton.Visible = false;
+                previewVideoButton.Visible = false;
+                downloadPreviewButton.Visible = false;
                 Res("Insert a link, search term, or public playlist (MAX 100) above, then click 'Add to List'. Then, select a button to extract all to a folder.");
             }
             else {
@@ -470,6 +474,8 @@ namespace DRALAVO {
                 downloadAudioListButton.Visible = false;
                 downloadVideoButton.Visible = true;
                 downloadAudioButton.Visible = true;
+                previewVideoButton.Visible = true;
+                downloadPreviewButton.Visible = true;
                 Res("Paste a link or search term above, then select a button to extract.");
             }
         }
@@ -634,6 +640,7 @@ namespace DRALAVO {
 
                 Res("Preloading your video...");
                 var video = await youtube.Videos.GetAsync(input.Text);
+                previewDetails.videoTitle = video.Title;
                 Res("Previewing " + video.Title + "...");
 
                 StreamManifest streamManifest = await youtube.Videos.Streams.GetManifestAsync(input.Text);
@@ -657,6 +664,10 @@ namespace DRALAVO {
             catch (Exception ex) {
                 MessageBox.Show("Error while attempting to preview a video: " + ex.ToString());
             }
+        }
+
+        private void downloadPreviewButton_Click(object sender, EventArgs e) {
+            DownloadPreview();
         }
 
         private void downloadVideoButton_Click(object sender, EventArgs e) {
@@ -732,6 +743,8 @@ namespace DRALAVO {
             removeList = new Button();
             downloadVideoListButton = new Button();
             downloadAudioListButton = new Button();
+            previewVideoButton = new Button();
+            downloadPreviewButton = new Button();
             ((ISupportInitialize)videoPlayer).BeginInit();
             resultContext.SuspendLayout();
             SuspendLayout();
@@ -914,6 +927,36 @@ namespace DRALAVO {
             downloadAudioListButton.Visible = false;
             downloadAudioListButton.Click += new EventHandler(downloadAudioListButton_Click);
             // 
+            // previewVideoButton
+            // 
+            previewVideoButton.BackColor = Color.FromArgb(25, 30, 55);
+            previewVideoButton.FlatStyle = FlatStyle.Flat;
+            previewVideoButton.Font = new Font("Nirmala UI", 9.75F, FontStyle.Bold);
+            previewVideoButton.ForeColor = Color.FromArgb(255, 0, 125);
+            previewVideoButton.Location = new Point(780, 167);
+            previewVideoButton.Margin = new Padding(4);
+            previewVideoButton.Name = "previewVideoButton";
+            previewVideoButton.Size = new Size(253, 86);
+            previewVideoButton.TabIndex = 38;
+            previewVideoButton.Text = "Preview Video";
+            previewVideoButton.UseVisualStyleBackColor = false;
+            previewVideoButton.Click += new EventHandler(previewVideoButton_Click);
+            // 
+            // downloadPreviewButton
+            // 
+            downloadPreviewButton.BackColor = Color.FromArgb(25, 30, 55);
+            downloadPreviewButton.FlatStyle = FlatStyle.Flat;
+            downloadPreviewButton.Font = new Font("Nirmala UI", 9.75F, FontStyle.Bold);
+            downloadPreviewButton.ForeColor = Color.FromArgb(255, 0, 125);
+            downloadPreviewButton.Location = new Point(780, 269);
+            downloadPreviewButton.Margin = new Padding(4);
+            downloadPreviewButton.Name = "downloadPreviewButton";
+            downloadPreviewButton.Size = new Size(253, 86);
+            downloadPreviewButton.TabIndex = 39;
+            downloadPreviewButton.Text = "Download Preview";
+            downloadPreviewButton.UseVisualStyleBackColor = false;
+            downloadPreviewButton.Click += new EventHandler(downloadPreviewButton_Click);
+            // 
             // ExtractorVideo
             // 
             AutoScaleDimensions = new SizeF(8F, 16F);
@@ -931,6 +974,8 @@ namespace DRALAVO {
             Controls.Add(videoPlayer);
             Controls.Add(downloadAudioListButton);
             Controls.Add(downloadVideoListButton);
+            Controls.Add(previewVideoButton);
+            Controls.Add(downloadPreviewButton);
             FormBorderStyle = FormBorderStyle.None;
             Margin = new Padding(4);
             Name = "ExtractorVideo";

@@ -38,6 +38,7 @@ namespace DRALAVO
             this.addFolder = new System.Windows.Forms.Button();
             this.manualTag = new System.Windows.Forms.Button();
             this.formatHint = new System.Windows.Forms.Button();
+            this.smartTag = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // list
@@ -184,12 +185,28 @@ namespace DRALAVO
             this.formatHint.UseVisualStyleBackColor = true;
             this.formatHint.Click += new System.EventHandler(this.formatHint_Click);
             // 
+            // smartTag
+            // 
+            this.smartTag.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(25)))), ((int)(((byte)(30)))), ((int)(((byte)(55)))));
+            this.smartTag.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.smartTag.Font = new System.Drawing.Font("Nirmala UI", 9.75F, System.Drawing.FontStyle.Bold);
+            this.smartTag.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(0)))), ((int)(((byte)(125)))));
+            this.smartTag.Location = new System.Drawing.Point(928, 439);
+            this.smartTag.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
+            this.smartTag.Name = "smartTag";
+            this.smartTag.Size = new System.Drawing.Size(90, 42);
+            this.smartTag.TabIndex = 44;
+            this.smartTag.Text = "Smart Tag";
+            this.smartTag.UseVisualStyleBackColor = false;
+            this.smartTag.Click += new System.EventHandler(this.smartTag_Click);
+            // 
             // MediaConverter
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(50)))), ((int)(((byte)(75)))));
             this.ClientSize = new System.Drawing.Size(1045, 546);
+            this.Controls.Add(this.smartTag);
             this.Controls.Add(this.formatHint);
             this.Controls.Add(this.manualTag);
             this.Controls.Add(this.addFolder);
@@ -221,5 +238,6 @@ namespace DRALAVO
         private System.Windows.Forms.Button addFolder;
         private System.Windows.Forms.Button manualTag;
         private System.Windows.Forms.Button formatHint;
+        private System.Windows.Forms.Button smartTag;
     }
 }

@@ -81,8 +81,8 @@ namespace DRALAVO
                 {
                     // Both paths are wrapped in quotes so names containing spaces reach ffmpeg as
                     // single arguments.
-                    var parameters = string.Format(@"-i " + "\"" + source + "\" " + "\"" + target + "\"");
-                    Res("Converting " + Path.GetFileNameWithoutExtension("") + "...");
+                    var parameters = @"-i " + "\"" + source + "\" " + "\"" + target + "\"";
+                    Res("Converting " + Path.GetFileNameWithoutExtension(source) + "...");
                     ffmpeg.Run(source, target, parameters, default);
                     Res("Successfully converted " + source + "!");
                     return true;
@@ -344,7 +344,7 @@ namespace DRALAVO
                                                 // Output is the chosen folder plus the source base
                                                 // name plus the new extension. Sources with the same
                                                 // base name write to the same output path.
-                                                image.Write(dialog.FileName + "\\" + Path.GetFileNameWithoutExtension(file) + "." + newExt);
+                                                image.Write(Path.Combine(dialog.FileName, Path.GetFileNameWithoutExtension(file) + "." + newExt));
                                             }
                                         }));
                                         // "Preloaded" means queued; the image may not be written
@@ -373,7 +373,7 @@ namespace DRALAVO
                                         FileInfo keep = new FileInfo(path);
                                         using (var image = new ImageMagick.MagickImage(keep.FullName))
                                         {
-                                            image.Write(dialog.FileName + "\\" + Path.GetFileNameWithoutExtension(path) + "." + newExt);
+                                            image.Write(Path.Combine(dialog.FileName, Path.GetFileNameWithoutExtension(path) + "." + newExt));
                                         }
                                     }));
                                     Res("Image file preloaded! (" + (index) + "/" + list.Items.Count + ")");

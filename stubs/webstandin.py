@@ -48,12 +48,13 @@ def make_certificates(state):
         contexts[host] = context
 
 
-def static_file(host, path):
-    """The path of a static page: the --data folder first, then stubs/web."""
+def static_file(host, path, data_only=False):
+    """The path of a static page: the --data folder first (it also replaces generated pages),
+    then stubs/web."""
     if path.endswith("/DRALAVOUpdater.exe"):
         return os.path.join(HERE, "DRALAVOUpdater", "bin", "Debug", "net48", "DRALAVOUpdater.exe")
     relative = os.path.normpath(host + urllib.parse.unquote(path)).lstrip("/")
-    for root in ([args.data] if args.data else []) + [os.path.join(HERE, "web")]:
+    for root in ([args.data] if args.data else []) + ([] if data_only else [os.path.join(HERE, "web")]):
         candidate = os.path.join(root, relative)
         if os.path.isfile(candidate):
             return candidate
@@ -88,7 +89,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
         length = int(self.headers.get("Content-Length") or 0)
         body = self.rfile.read(length) if length else b""
         query = urllib.parse.parse_qs(url.query)
-        if host in DYNAMIC:
+        if host in DYNAMIC and not static_file(host, url.path, True):
             result = DYNAMIC[host](self, url.path, query, body)
             if result:
                 return self.reply(*result)

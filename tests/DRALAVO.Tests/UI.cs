@@ -81,6 +81,15 @@ namespace DRALAVO.Tests
             }
         }
 
+        /// <summary>Runs the action once, as soon as the condition holds (while a button's own
+        /// loop runs).</summary>
+        public static void When(Func<bool> condition, Action action)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) => { if (condition()) { t.Stop(); action(); } };
+            t.Start();
+        }
+
         public static void Click(Form form, string button)
         {
             var field = form.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Instance);
