@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 what=$1; shift || true
-need="mono-devel libmono-system-windows-forms4.0-cil ca-certificates-mono xvfb xauth ffmpeg imagemagick openssl"
+need="gcc mono-devel libmono-system-windows-forms4.0-cil ca-certificates-mono xvfb xauth ffmpeg imagemagick openssl"
 if ! dpkg -s $need >/dev/null 2>&1; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
 fi
@@ -16,6 +16,8 @@ if [ "$what" = test ]; then
   set -- --data "$DRALAVO_WEB_DATA" "$@"
 fi
 dotnet build tests/DRALAVO.Tests -nologo -v q -clp:ErrorsOnly
+gcc -shared -fPIC -O2 -o src/bin/magick-deepbind.so stubs/magick-deepbind.c -ldl
+export LD_PRELOAD=$PWD/src/bin/magick-deepbind.so
 python3 stubs/webstandin.py --port $port "$@" &
 web=$!
 trap 'kill $web 2>/dev/null' EXIT

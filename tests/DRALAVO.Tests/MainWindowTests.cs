@@ -68,5 +68,16 @@ namespace DRALAVO.Tests
             }
             finally { UI.WebPage("www.mediatools.example/dralavo/exeversion.txt", null); }
         }
+    
+        [Fact]
+        public void PatchNotesAreThoseOfThisVersionEvenBelowANewerOne()
+        {
+            UI.WebPage("www.patchnotes.example/dralavo/patch_notes.aspx", File.ReadAllText(UI.Repo("stubs/web-update/www.patchnotes.example/dralavo/patch_notes.aspx")));
+            try
+            {
+                Assert.StartsWith("2.14.1: ", DRALAVOCore.GetPatchNotes("2.14.1"));
+            }
+            finally { UI.WebPage("www.patchnotes.example/dralavo/patch_notes.aspx", null); }
+        }
     }
 }
