@@ -33,5 +33,6 @@ if [ "$what" = test ]; then
     [ "$total" -gt 0 ] && [ $((errors + failed)) -eq 0 ]
   }
 else
-  display mono src/bin/Debug/net48/DRALAVO.exe
+  # Agreeing to the EULA and an updater download restart the program: wait for that one too.
+  display sh -c 'mono "$0"; while pgrep -f "^[^ ]*mono $0" >/dev/null; do sleep 1; done' "$PWD/src/bin/Debug/net48/DRALAVO.exe"
 fi

@@ -55,7 +55,7 @@ namespace DRALAVO
             this.terms.ReadOnly = true;
             this.terms.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.terms.Size = new System.Drawing.Size(600, 260);
-            this.terms.TabIndex = 1;
+            this.terms.TabIndex = 3;
             this.terms.Text = "Terms and conditions\r\n\r\n" +
     "1. DRALAVO is provided as it is, without warranty of any kind. You use it at your own risk.\r\n\r\n" +
     "2. You are responsible for having the right to download, convert and tag the media you use it with.\r\n\r\n" +
@@ -71,7 +71,7 @@ namespace DRALAVO
             this.agree.Location = new System.Drawing.Point(16, 328);
             this.agree.Name = "agree";
             this.agree.Size = new System.Drawing.Size(294, 47);
-            this.agree.TabIndex = 2;
+            this.agree.TabIndex = 1;
             this.agree.Text = "I Agree";
             this.agree.UseVisualStyleBackColor = false;
             this.agree.Click += new System.EventHandler(this.agree_Click);
@@ -85,7 +85,7 @@ namespace DRALAVO
             this.decline.Location = new System.Drawing.Point(322, 328);
             this.decline.Name = "decline";
             this.decline.Size = new System.Drawing.Size(294, 47);
-            this.decline.TabIndex = 3;
+            this.decline.TabIndex = 2;
             this.decline.Text = "I Decline";
             this.decline.UseVisualStyleBackColor = false;
             this.decline.Click += new System.EventHandler(this.decline_Click);

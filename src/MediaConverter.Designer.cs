@@ -189,7 +189,7 @@ namespace DRALAVO
             // 
             this.smartTag.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(25)))), ((int)(((byte)(30)))), ((int)(((byte)(55)))));
             this.smartTag.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.smartTag.Font = new System.Drawing.Font("Nirmala UI", 9.75F, System.Drawing.FontStyle.Bold);
+            this.smartTag.Font = new System.Drawing.Font("Nirmala UI", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.smartTag.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(0)))), ((int)(((byte)(125)))));
             this.smartTag.Location = new System.Drawing.Point(928, 439);
             this.smartTag.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
