@@ -25,6 +25,15 @@ namespace DRALAVO.Tests
             return file;
         }
 
+        static MediaConverter Listing(string file)
+        {
+            var converter = new MediaConverter();
+            converter.Show();
+            UI.Answer(file);
+            UI.Click(converter, "addList");
+            return converter;
+        }
+
         [Fact]
         public void ASongComesBackWithItsOwnLyricsAlbumAndYearAndTheSecondLookupReadsTheCache()
         {
@@ -72,10 +81,7 @@ namespace DRALAVO.Tests
         public void ManualTagWritesWhatWasTypedIntoTheFile()
         {
             string file = Mp3("Someone - Something");
-            var converter = new MediaConverter();
-            converter.Show();
-            UI.Answer(file);
-            UI.Click(converter, "addList");
+            var converter = Listing(file);
             UI.When(() => Application.OpenForms.OfType<LyricsPage>().Any(p => p.Visible), () =>
             {
                 var page = Application.OpenForms.OfType<LyricsPage>().First(p => p.Visible);
@@ -96,10 +102,7 @@ namespace DRALAVO.Tests
         public void SmartTagWritesTitleArtistYearAndLyricsFromTheFileName()
         {
             string file = Mp3("Lumen Grey - Paper Lanterns");
-            var converter = new MediaConverter();
-            converter.Show();
-            UI.Answer(file);
-            UI.Click(converter, "addList");
+            var converter = Listing(file);
             UI.Click(converter, "smartTag");
             var tag = TagLib.File.Create(file).Tag;
             Assert.Equal(new object[] { "Paper Lanterns", "Lumen Grey", (uint)System.DateTime.Now.Year }, new object[] { tag.Title, tag.FirstPerformer, tag.Year });
