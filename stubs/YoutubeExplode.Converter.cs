@@ -46,7 +46,7 @@ namespace YoutubeExplode.Converter
             {
                 foreach (var streamInfo in streamInfos)
                 {
-                    string part = Path.GetTempFileName() + "." + streamInfo.Container.Name;
+                    string part = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + "." + streamInfo.Container.Name);
                     parts.Add(part);
                     await videoClient.Streams.DownloadAsync(streamInfo, part, null, cancellationToken);
                 }

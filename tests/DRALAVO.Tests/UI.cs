@@ -48,11 +48,16 @@ namespace DRALAVO.Tests
         public static void Answer(params string[] paths)
         {
             foreach (var p in paths) answers.Enqueue(p);
-            if (answers.Count > 0 && Directory.Exists(answers.Peek())) Environment.CurrentDirectory = answers.Peek();
+            OpenFoldersAtNextAnswer();
             if (timer != null) return;
             timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) => Respond();
             timer.Start();
+        }
+
+        static void OpenFoldersAtNextAnswer()
+        {
+            if (answers.Count > 0 && Directory.Exists(answers.Peek())) Environment.CurrentDirectory = answers.Peek();
         }
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
@@ -76,7 +81,7 @@ namespace DRALAVO.Tests
                     if (combo != null && !All(f).OfType<TreeView>().Any()) combo.Text = answer;
                     var ok = All(f).OfType<Button>().First(b => new[] { "Open", "Save", "OK" }.Contains(b.Text.Replace("&", "")));
                     ok.PerformClick();
-                    if (answers.Count > 0 && Directory.Exists(answers.Peek())) Environment.CurrentDirectory = answers.Peek();
+                    OpenFoldersAtNextAnswer();
                 }
             }
         }
