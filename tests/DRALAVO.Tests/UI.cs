@@ -97,8 +97,7 @@ namespace DRALAVO.Tests
 
         public static void Click(Form form, string button)
         {
-            var field = form.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Instance);
-            ((Button)field.GetValue(form)).PerformClick();
+            Get<Button>(form, button).PerformClick();
         }
 
         public static T Get<T>(Form form, string name) where T : Control
