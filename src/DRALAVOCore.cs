@@ -556,7 +556,7 @@ namespace DRALAVO
             // The four characters after the album must parse as a number, otherwise year becomes
             // "".
             if (!int.TryParse(year, out temp)) year = "";
-            if (page.Substring(0, endIndex).Contains("other songs:")) album = "";
+            if (page.Substring(0, endIndex).Contains("other songs:")) return new string[] { "", year };
             return new string[] { album.Remove(album.Length - 7), year };
         }
 

@@ -1,6 +1,7 @@
 """Stand-in for AZLyrics (www.azlyrics.com and search.azlyrics.com), part of the web stand-in.
 Its pages are made from the catalogue azlyrics.json (made-up artists, albums and lyrics) in the
-shapes DRALAVO reads: the artist list of a letter, an artist's page with its albums and song list,
+shapes DRALAVO reads: the artist list of a letter, an artist's page with its albums and song list
+(an album with no title is the "other songs:" section of songs on no album),
 a song's lyrics page, and the search results."""
 import html
 import json
@@ -48,7 +49,10 @@ def letter_page(artists, letter):
 def artist_page(artist):
     albums, songlist = "", ""
     for album in artist["albums"]:
-        albums += '<div class="album">album: <b>"%s"</b> (%d)</div>\n' % (html.escape(album["title"], False), album["year"])
+        if "title" in album:
+            albums += '<div class="album">album: <b>"%s"</b> (%d)</div>\n' % (html.escape(album["title"], False), album["year"])
+        else:
+            albums += '<div class="album"><b>other songs:</b></div>\n'
         for song in album["songs"]:
             link = "/lyrics/%s/%s.html" % (artist["key"], song["key"])
             albums += '<div class="listalbum-item"><a href="%s" target="_blank">%s</a></div>\n' % (link, html.escape(song["title"], False))

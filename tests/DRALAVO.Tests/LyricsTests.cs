@@ -66,6 +66,13 @@ namespace DRALAVO.Tests
         }
 
         [Fact]
+        public void ASongUnderOtherSongsComesBackWithItsLyricsAndNoAlbum()
+        {
+            string[] details = DRALAVOCore.getLyrics("Winter Arcade", "Lumen Grey", true, false);
+            Assert.Equal(new[] { "\nCoins for the winter arcade\nwe played until the lights went out\n", "" }, details.Take(2));
+        }
+
+        [Fact]
         public void ALookupFromTheTagEditorFillsLyricsAlbumAndYear()
         {
             var page = new LyricsPage(new[] { new DRALAVOCore.SongTags("x.mp3", "Hollow Sky", "Marrow, Finch", "", "", "") }, false, false);
