@@ -192,7 +192,7 @@ namespace DRALAVO
                 {
                     try
                     {
-                        w.DownloadFile("http://www.mediatools.example/dralavo/DRALAVOUpdater.exe", Application.StartupPath + "\\DRALAVOUpdater.exe");
+                        w.DownloadFile("https://www.mediatools.example/dralavo/DRALAVOUpdater.exe", Application.StartupPath + "\\DRALAVOUpdater.exe");
                         Console.WriteLine(Application.StartupPath + "\\DRALAVOUpdater.exe");
                         Application.Restart();
                     }

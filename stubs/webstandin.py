@@ -19,7 +19,7 @@ import sys
 import urllib.parse
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-TLS_HOSTS = ["www.youtube.com", "www.azlyrics.com", "search.azlyrics.com"]
+TLS_HOSTS = ["www.youtube.com", "www.azlyrics.com", "search.azlyrics.com", "www.mediatools.example"]
 DYNAMIC = {}  # host -> function(handler, path, query, body) -> (status, type, bytes, headers)
 args = None
 contexts = {}
