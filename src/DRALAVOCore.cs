@@ -243,11 +243,11 @@ namespace DRALAVO
                 int bracketLength = videoName.IndexOfAny(rightBrackets) - bracketIndex;
                 videoName = videoName.Remove(bracketIndex, bracketLength + 1);
             }
-            // Splits at the first hyphen and replaces the artist that was passed in. For example
-            // "Band - Tune" gives artist "Band" and title "Tune".
+            // Splits at the first " - ", or else at the first hyphen, and replaces the artist that
+            // was passed in. For example "Band - Tune" gives artist "Band" and title "Tune".
             if (videoName.Contains('-'))
             {
-                int hyphenIndex = videoName.IndexOf('-');
+                int hyphenIndex = videoName.Contains(" - ") ? videoName.IndexOf(" - ") + 1 : videoName.IndexOf('-');
                 videoArtist = videoName.Substring(0, hyphenIndex).Trim();
                 videoName = videoName.Remove(0, hyphenIndex + 1).Trim();
             }
@@ -526,7 +526,7 @@ namespace DRALAVO
             // Only lowercase letters and digits are kept, for example "Don't Stop!" becomes
             // "dontstop".
             string cleanSongName = Regex.Replace(songName, "[^a-zA-Z0-9]", string.Empty).ToLower();
-            int hopIndex = page.IndexOf(cleanSongName);
+            int hopIndex = page.IndexOf("/" + cleanSongName) + 1;
             if (page.Contains("/" + cleanSongName))
             {
                 string link = "";
@@ -605,7 +605,7 @@ namespace DRALAVO
                     + "\\details_" + ReplaceInvalidChars(songName) + ".dralavo"))
                 {
                     Console.WriteLine("Swapped indeed");
-                    artist = artist = Regex.Replace(artist, @"[\p{P}\p{Z}]+", "").ToLower();
+                    artist = songName;
                 }
                 else return null;
             }

@@ -143,6 +143,7 @@ namespace DRALAVO {
                     Console.WriteLine(dialog.FileName);
 
                     Stream stream = await youtube.Videos.Streams.GetAsync(previewDetails.muxedStreamInfo);
+                    stream.Dispose();
                     await youtube.Videos.Streams.DownloadAsync(previewDetails.muxedStreamInfo, dialog.FileName);
                     videoPlayer.URL = dialog.FileName;
                     Res("Video preview successful!");
@@ -241,6 +242,7 @@ namespace DRALAVO {
 
                     if (streamInfos == null) {
                         Stream stream = await youtube.Videos.Streams.GetAsync(streamInfo);
+                        stream.Dispose();
                         await youtube.Videos.Streams.DownloadAsync(streamInfo, fileOutput);
                     }
                     else {
@@ -388,6 +390,7 @@ namespace DRALAVO {
 
                             if (streamInfos == null) {
                                 Stream stream = await youtube.Videos.Streams.GetAsync(streamInfo);
+                                stream.Dispose();
                                 await youtube.Videos.Streams.DownloadAsync(streamInfo, fileOutput);
                             }
                             else {
@@ -414,20 +417,20 @@ namespace DRALAVO {
                             streamInfos = null;
                         }
                         catch (Exception ex) {
-                            DialogResult result = MessageBox.Show("Error while downloading " + videos[i].Title + ": " + ex.ToString(), "Download Error", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Hand);
+                            DialogResult result = MessageBox.Show("Error while downloading " + (videos[i]?.Title ?? list.Items[i].ToString()) + ": " + ex.ToString(), "Download Error", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Hand);
 
                             switch (result) {
                                 case DialogResult.Abort:
                                     Res("User aborted download process. Remaining videos have not been downloaded.");
                                     return;
                                 case DialogResult.Retry:
-                                    Res("Attempting to redownload " + videos[i].Title);
+                                    Res("Attempting to redownload " + (videos[i]?.Title ?? list.Items[i].ToString()));
                                     // Stepping i back makes the loop's increment return to the
                                     // same item, so Retry downloads it again.
                                     i--;
                                     break;
                                 case DialogResult.Ignore:
-                                    Res("Skipped download of " + videos[i].Title);
+                                    Res("Skipped download of " + (videos[i]?.Title ?? list.Items[i].ToString()));
                                     break;
                             }
                         }
@@ -493,7 +496,7 @@ namespace DRALAVO {
                     string currentChar = "";
                     int boolean = 0;
                     WebClient net = new WebClient();
-                    byte[] raw_data = net.DownloadData("https://www.youtube.com/results?search_query=" + input.Text);
+                    byte[] raw_data = net.DownloadData("https://www.youtube.com/results?search_query=" + Uri.EscapeDataString(input.Text));
                     string input_data = Encoding.UTF8.GetString(raw_data);
                     // Characters before offset 220000 are never examined. State 0 grows the buffer
                     // until it contains "watch?v=", then clears it. State 1 collects the id until
@@ -600,7 +603,7 @@ namespace DRALAVO {
             else {
                 Res("Searching for a video using search term '" + input + "'.");
                 if (fastDownload) {
-                    string html = DRALAVOCore.GetWebsiteData("https://www.youtube.com/results?search_query=" + input);
+                    string html = DRALAVOCore.GetWebsiteData("https://www.youtube.com/results?search_query=" + Uri.EscapeDataString(input));
                     // After dropping the first 100000 characters, IndexOf also starts at 100000 in
                     // the remainder. The scan therefore begins 200000 characters into the page. A
                     // shorter page makes Substring or IndexOf throw.
@@ -654,6 +657,7 @@ namespace DRALAVO {
                 PreparePreviewForSettings(streamManifest);
 
                 Stream stream = await youtube.Videos.Streams.GetAsync(streamInfo);
+                stream.Dispose();
                 // The same temp path is used by the conversion fallbacks, so a preview file is
                 // overwritten by the next conversion.
                 string path = Application.UserAppDataPath + "\\samplevideo." + streamInfo.Container.ToString();

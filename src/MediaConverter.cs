@@ -97,7 +97,7 @@ namespace DRALAVO
         /// <summary>
         /// AdvancedTags false looks the tags up online and saves them. True hides this form and
         /// hands the parsed title and artist to InitLyricsPanel without saving here. The artist
-        /// argument is kept only when the cleaned title has no '-'.
+        /// argument is kept only when the cleaned title has no " - ".
         /// </summary>
         public void SetDefaultTags(string fileName, string videoName, bool AdvancedTags, string artist)
         {
@@ -127,16 +127,16 @@ namespace DRALAVO
                     // otherwise the while condition would stay true forever.
                     if (title.Length == oldLength) break;
                 }
-                // Splits at the first '-' and expects "Artist - Title". For "Artist - Song" the
+                // Splits at the first " - " and expects "Artist - Title". For "Artist - Song" the
                 // dash is at index 7, so the title drops 9 chars to leave "Song". The artist
                 // collects "Artist -" and loses its last 2 chars to become "Artist".
-                if (title.Contains('-'))
+                if (title.Contains(" - "))
                 {
                     artist = "";
                     for (int itr = 0; itr < title.Length; itr++)
                     {
                         artist += title[itr];
-                        if (title[itr].Equals('-'))
+                        if (title[itr].Equals('-') && itr == title.IndexOf(" - ") + 1)
                         {
                             title = title.Remove(0, itr + 2);
                             artist = artist.Remove(artist.Length - 2, 2);
@@ -156,7 +156,7 @@ namespace DRALAVO
                 // Any lookup failure is swallowed, so the tags are still saved with empty lyrics.
                 try
                 {
-                    string lurl = "https://search.azlyrics.com/search.php?q=" + Regex.Replace(title, @"\p{C}+", string.Empty) + " " + Regex.Replace(artist, @"\p{C}+", string.Empty);
+                    string lurl = "https://search.azlyrics.com/search.php?q=" + Uri.EscapeDataString(Regex.Replace(title, @"\p{C}+", string.Empty) + " " + Regex.Replace(artist, @"\p{C}+", string.Empty));
                     string src = "";
                     WebClient wc = new WebClient();
                     byte[] raw = wc.DownloadData(lurl);
@@ -237,13 +237,13 @@ namespace DRALAVO
                     }
                     if (title.Length == oldLength) break;
                 }
-                if (title.Contains('-'))
+                if (title.Contains(" - "))
                 {
                     artist = "";
                     for (int itr = 0; itr < title.Length; itr++)
                     {
                         artist += title[itr];
-                        if (title[itr].Equals('-'))
+                        if (title[itr].Equals('-') && itr == title.IndexOf(" - ") + 1)
                         {
                             title = title.Remove(0, itr + 2);
                             artist = artist.Remove(artist.Length - 2, 2);
@@ -397,8 +397,8 @@ namespace DRALAVO
                         // AggregateException, which reaches the catch below.
                         Task.WaitAll(taskBin.ToArray());
                     }
+                    Res("All files in list successfully converted!");
                 }
-                Res("All files in list successfully converted!");
             }
             catch (Exception)
             {

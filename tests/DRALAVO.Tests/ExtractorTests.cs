@@ -112,6 +112,19 @@ namespace DRALAVO.Tests
         }
 
         [Fact]
+        public void DownloadAllReportsAnItemThatCouldNotBePreloadedAndGoesOn()
+        {
+            UI.Click(extractor, "modeSwitch");
+            UI.Get<ListBox>(extractor, "list").Items.AddRange(new object[] { "https://www.youtube.com/watch?v=NoSuchVid00", "https://www.youtube.com/watch?v=MfHollowSky" });
+            string folder = UI.Temp("skip");
+            UI.Answer(folder);
+            UI.Click(extractor, "downloadVideoListButton");
+            UI.Until(() => Result.StartsWith("Successfully downloaded all"));
+            Assert.StartsWith("Error while downloading https://www.youtube.com/watch?v=NoSuchVid00: ", Assert.Single(UI.Messages));
+            Assert.True(File.Exists(Path.Combine(folder, "Marrow, Finch - Hollow Sky.mp4")));
+        }
+
+        [Fact]
         public void DownloadAllAsAudioTagsEveryFileUnderTheNameLeftInTheTagEditor()
         {
             UI.Click(extractor, "modeSwitch");

@@ -73,6 +73,20 @@ namespace DRALAVO.Tests
         }
 
         [Fact]
+        public void ASongWhoseNameIsInTheArtistsNameGetsItsOwnLyricsLink()
+        {
+            Assert.Equal(new[] { "\nGrey is the colour the harbor keeps\nwhen every lantern has gone out\n", "Northbound", "2021" }, DRALAVOCore.getLyrics("Grey", "Lumen Grey", true, false));
+        }
+
+        [Fact]
+        public void AnArtistNotFoundFallsBackToThePageCachedUnderTheTitle()
+        {
+            DRALAVOCore.getLyrics("Paper Lanterns", "Lumen Grey, Guest", true, false);
+            Assert.Equal(new[] { "", "", "" }, DRALAVOCore.getLyrics("Lumen Grey, Guest", "Lost Band", true, true));
+            Assert.Contains(UI.Messages, m => m.Contains("the song could not be found"));
+        }
+
+        [Fact]
         public void ALookupFromTheTagEditorFillsLyricsAlbumAndYear()
         {
             var page = new LyricsPage(new[] { new DRALAVOCore.SongTags("x.mp3", "Hollow Sky", "Marrow, Finch", "", "", "") }, false, false);
@@ -114,6 +128,21 @@ namespace DRALAVO.Tests
             var tag = TagLib.File.Create(file).Tag;
             Assert.Equal(new object[] { "Paper Lanterns", "Lumen Grey", (uint)System.DateTime.Now.Year }, new object[] { tag.Title, tag.FirstPerformer, tag.Year });
             Assert.StartsWith("We folded the evening into paper lanterns", tag.Lyrics);
+            converter.Close();
+        }
+
+        [Fact]
+        public void TitlesSplitAtTheSpacedDashAndSmartTagGoesOnPastADashAtTheEdge()
+        {
+            Assert.Equal(new[] { "Evensong", "Half-Light Choir" }, DRALAVOCore.FixVideoTitleArtist("Half-Light Choir - Evensong", ""));
+            string edge = Mp3("Encore-"), hyphenated = Mp3("Half-Light Choir - Evensong");
+            var converter = Listing(edge);
+            UI.Answer(hyphenated);
+            UI.Click(converter, "addList");
+            UI.Click(converter, "smartTag");
+            var tag = TagLib.File.Create(hyphenated).Tag;
+            Assert.Equal(new[] { "Evensong", "Half-Light Choir" }, new[] { tag.Title, tag.FirstPerformer });
+            Assert.Equal("Encore-", TagLib.File.Create(edge).Tag.Title);
             converter.Close();
         }
     }
