@@ -417,20 +417,22 @@ namespace DRALAVO {
                             streamInfos = null;
                         }
                         catch (Exception ex) {
-                            DialogResult result = MessageBox.Show("Error while downloading " + (videos[i]?.Title ?? list.Items[i].ToString()) + ": " + ex.ToString(), "Download Error", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Hand);
+                            // An item whose preload failed has no video, so it is named by its link.
+                            string itemName = videos[i]?.Title ?? list.Items[i].ToString();
+                            DialogResult result = MessageBox.Show("Error while downloading " + itemName + ": " + ex.ToString(), "Download Error", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Hand);
 
                             switch (result) {
                                 case DialogResult.Abort:
                                     Res("User aborted download process. Remaining videos have not been downloaded.");
                                     return;
                                 case DialogResult.Retry:
-                                    Res("Attempting to redownload " + (videos[i]?.Title ?? list.Items[i].ToString()));
+                                    Res("Attempting to redownload " + itemName);
                                     // Stepping i back makes the loop's increment return to the
                                     // same item, so Retry downloads it again.
                                     i--;
                                     break;
                                 case DialogResult.Ignore:
-                                    Res("Skipped download of " + (videos[i]?.Title ?? list.Items[i].ToString()));
+                                    Res("Skipped download of " + itemName);
                                     break;
                             }
                         }
