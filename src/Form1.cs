@@ -16,9 +16,9 @@ namespace DRALAVO
         bool IsExpiremental = false;
         bool networkUp = false;
         bool updateColors = false;
-        Home t1;
-        ExtractorVideo t2;
-        MediaConverter t3;
+        Home homePage;
+        ExtractorVideo extractorPage;
+        MediaConverter converterPage;
         public DRALAVOCore.SongTags[] tagsList;
         LyricsPage lp;
         public Form1()
@@ -84,48 +84,48 @@ namespace DRALAVO
             pnlNav.Width = tab1.Width - 15;
             pnlNav.Top = tab1.Bottom;
             pnlNav.Left = tab1.Left;
-            t2 = new ExtractorVideo() { Dock = DockStyle.Fill, TopLevel = false, TopMost = true };
-            t2.FormBorderStyle = FormBorderStyle.None;
+            extractorPage = new ExtractorVideo() { Dock = DockStyle.Fill, TopLevel = false, TopMost = true };
+            extractorPage.FormBorderStyle = FormBorderStyle.None;
             if (!networkUp)
             {
-                if (CheckForUpdates(true, t2, false))
+                if (CheckForUpdates(true, extractorPage, false))
                 {
-                    ColorMode(t2, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
+                    ColorMode(extractorPage, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
                     networkUp = true;
                 }
             }
             else
             {
-                ColorMode(t2, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
+                ColorMode(extractorPage, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
             }
-            ChangeScreen(t2);
-            if (updateColors) ColorMode(t2, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
-            if (t1 != null) t1.Dispose();
-            if (t3 != null) t3.Dispose();
+            ChangeScreen(extractorPage);
+            if (updateColors) ColorMode(extractorPage, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
+            if (homePage != null) homePage.Dispose();
+            if (converterPage != null) converterPage.Dispose();
         }
         private void button2_Click(object sender, EventArgs e)
         {
             pnlNav.Width = tab2.Width;
             pnlNav.Top = tab2.Bottom;
             pnlNav.Left = tab2.Right - tab2.Width;
-            t3 = new MediaConverter() { Dock = DockStyle.Fill, TopLevel = false, TopMost = true };
-            t3.FormBorderStyle = FormBorderStyle.None;
+            converterPage = new MediaConverter() { Dock = DockStyle.Fill, TopLevel = false, TopMost = true };
+            converterPage.FormBorderStyle = FormBorderStyle.None;
             if (!networkUp)
             {
-                if (CheckForUpdates(true, t3, false))
+                if (CheckForUpdates(true, converterPage, false))
                 {
-                    ColorMode(t3, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
+                    ColorMode(converterPage, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
                     networkUp = true;
                 }
             }
             else
             {
-                ColorMode(t3, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
+                ColorMode(converterPage, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
             }
-            ChangeScreen(t3);
-            if (updateColors) ColorMode(t3, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
-            if (t1 != null) t1.Dispose();
-            if (t2 != null) t2.Dispose();
+            ChangeScreen(converterPage);
+            if (updateColors) ColorMode(converterPage, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
+            if (homePage != null) homePage.Dispose();
+            if (extractorPage != null) extractorPage.Dispose();
         }
         public void ChangeScreen(Form f)
         {
@@ -325,26 +325,26 @@ namespace DRALAVO
             pnlNav.Width = 57;
             pnlNav.Location = new Point(5, 21);
             panel.Controls.Clear();
-            t1 = new Home(Version,IsExpiremental) { Dock = DockStyle.Fill, TopLevel = false, TopMost = true };
-            t1.FormBorderStyle = FormBorderStyle.None;
+            homePage = new Home(Version,IsExpiremental) { Dock = DockStyle.Fill, TopLevel = false, TopMost = true };
+            homePage.FormBorderStyle = FormBorderStyle.None;
             if (!networkUp)
             {
-                if (CheckForUpdates(true, t1, false))
+                if (CheckForUpdates(true, homePage, false))
                 {
-                    ColorMode(t1, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
+                    ColorMode(homePage, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
                     networkUp = true;
                 }
             }
             else
             {
-                ColorMode(t1, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
+                ColorMode(homePage, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
             }
-            panel.Controls.Add(t1);
-            if (networkUp) t1.SetPatchNotes(DRALAVOCore.GetPatchNotes(Version));
-            t1.Show();
-            if (updateColors) ColorMode(t1, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
-            if (t2 != null) t2.Dispose();
-            if (t3 != null) t3.Dispose();
+            panel.Controls.Add(homePage);
+            if (networkUp) homePage.SetPatchNotes(DRALAVOCore.GetPatchNotes(Version));
+            homePage.Show();
+            if (updateColors) ColorMode(homePage, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
+            if (extractorPage != null) extractorPage.Dispose();
+            if (converterPage != null) converterPage.Dispose();
         }
 
         private void panel_ControlAdded(object sender, ControlEventArgs e)
@@ -364,20 +364,20 @@ namespace DRALAVO
 
         private void Form1_Shown(object sender, EventArgs e)
         {
-            t1 = new Home(Version, IsExpiremental) { Dock = DockStyle.Fill, TopLevel = false, TopMost = true };
-            t1.FormBorderStyle = FormBorderStyle.None;
+            homePage = new Home(Version, IsExpiremental) { Dock = DockStyle.Fill, TopLevel = false, TopMost = true };
+            homePage.FormBorderStyle = FormBorderStyle.None;
             networkUp = NetworkInterface.GetIsNetworkAvailable();
             if (networkUp)
             {
-                if (CheckForUpdates(true, t1, false)) ColorMode(t1, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
+                if (CheckForUpdates(true, homePage, false)) ColorMode(homePage, Color.FromArgb(255, 0, 125), Color.FromArgb(0, 125, 255));
                 else networkUp = false;
             }
             if (updateColors) ColorMode(this, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
             panel.Controls.Clear();
-            panel.Controls.Add(t1);
-            if (networkUp) t1.SetPatchNotes(DRALAVOCore.GetPatchNotes(Version));
-            t1.Show();
-            if (updateColors) ColorMode(t1, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
+            panel.Controls.Add(homePage);
+            if (networkUp) homePage.SetPatchNotes(DRALAVOCore.GetPatchNotes(Version));
+            homePage.Show();
+            if (updateColors) ColorMode(homePage, Color.FromArgb(0, 125, 255), Color.FromArgb(125, 0, 255));
         }
 
         private void settingsToolStripMenuItem_Click(object sender, EventArgs e)
