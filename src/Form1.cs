@@ -56,25 +56,25 @@ namespace DRALAVO
         }
         public void ColorMode(Form screen, Color fromC, Color toC)
         {
-            foreach (Control e in this.Controls)
+            foreach (Control control in this.Controls)
             {
-                if (e.ForeColor == fromC)
+                if (control.ForeColor == fromC)
                 {
-                    e.ForeColor = toC;
+                    control.ForeColor = toC;
                 }
             }
-            foreach (ToolStripMenuItem t in menuStrip1.Items)
+            foreach (ToolStripMenuItem item in menuStrip1.Items)
             {
-                if (t.ForeColor == fromC)
+                if (item.ForeColor == fromC)
                 {
-                    t.ForeColor = toC;
+                    item.ForeColor = toC;
                 }
             }
-            foreach (Control al in screen.Controls)
+            foreach (Control control in screen.Controls)
             {
-                if (al.ForeColor == fromC)
+                if (control.ForeColor == fromC)
                 {
-                    al.ForeColor = toC;
+                    control.ForeColor = toC;
                 }
             }
             pnlNav.BackColor = toC;
@@ -246,38 +246,38 @@ namespace DRALAVO
                 Console.WriteLine(status);
 
                 response = w.DownloadData("http://www.mediatools.example/dralavo/libraryversion.txt");
-                string status1 = System.Text.Encoding.UTF8.GetString(response);
+                string libraryVersion = System.Text.Encoding.UTF8.GetString(response);
 
                 response = w.DownloadData("http://www.mediatools.example/dralavo/libraries.txt");
-                string status2 = System.Text.Encoding.UTF8.GetString(response);
+                string libraries = System.Text.Encoding.UTF8.GetString(response);
 
                 response = w.DownloadData("http://www.mediatools.example/dralavo/librariesversions.txt");
-                string status3 = System.Text.Encoding.UTF8.GetString(response);
+                string librariesVersions = System.Text.Encoding.UTF8.GetString(response);
 
                 string path = Application.StartupPath + "\\YoutubeExplode.dll";
                 string fileVer = GetFileVersion(path);
-                status2 = "YoutubeExplode.dll\n" + status2;
-                status3 = fileVer + "\n"+ status3;
-                string[] files = status2.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                string[] versions = status3.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                bool nimC = false;
+                libraries = "YoutubeExplode.dll\n" + libraries;
+                librariesVersions = fileVer + "\n"+ librariesVersions;
+                string[] files = libraries.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] versions = librariesVersions.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                bool frameworkUpdateShown = false;
 
                 for (var i = 0; i < files.Length; i++)
                 {
-                    string path1 = Application.StartupPath + "\\" + RemoveInvalidFileNameChars(files[i]);
-                    string file1 = Regex.Replace(GetFileVersion(path1).ToString(), @"(\.0)+$", "");
-                    if (file1 != Regex.Replace(RemoveInvalidFileNameChars(versions[i]),@"(\.0)+$", ""))
+                    string libraryPath = Application.StartupPath + "\\" + RemoveInvalidFileNameChars(files[i]);
+                    string localVersion = Regex.Replace(GetFileVersion(libraryPath).ToString(), @"(\.0)+$", "");
+                    if (localVersion != Regex.Replace(RemoveInvalidFileNameChars(versions[i]),@"(\.0)+$", ""))
                     {
-                        Console.WriteLine("<" + files[i] + " " + file1 + " vs " + Regex.Replace(RemoveInvalidFileNameChars(versions[i]), @"(\.0)+$", ""));
-                        if (!nimC)
+                        Console.WriteLine("<" + files[i] + " " + localVersion + " vs " + Regex.Replace(RemoveInvalidFileNameChars(versions[i]), @"(\.0)+$", ""));
+                        if (!frameworkUpdateShown)
                         {
-                            nimC = true;
+                            frameworkUpdateShown = true;
                             MessageBox.Show("Framework updates are needed.");
                         }
-                        DRALAVOCore.log += Environment.NewLine + ">> UPDATE NEEDED: " + files[i] + ": " + file1 + " != " + versions[i];
+                        DRALAVOCore.log += Environment.NewLine + ">> UPDATE NEEDED: " + files[i] + ": " + localVersion + " != " + versions[i];
                         if (redirect)
                         {
-                            Console.WriteLine("Version mismatch for " + files[i] + ": " + file1 + " != " + versions[i]);
+                            Console.WriteLine("Version mismatch for " + files[i] + ": " + localVersion + " != " + versions[i]);
                             StartProcessAsAdmin(Application.StartupPath + "\\DRALAVOUpdater.exe");
                             Application.Exit();
                             break;
