@@ -495,8 +495,8 @@ namespace DRALAVO {
                 if (!input.Text.Contains("youtube.com/watch?v=") && !input.Text.Contains("youtube.com/playlist?list=")) { // must be search term
                     result.Text = "Searching Youtube for a video using your specified query...";
 
-                    string currentChar = "";
-                    int boolean = 0;
+                    string buffer = "";
+                    int state = 0;
                     WebClient net = new WebClient();
                     byte[] raw_data = net.DownloadData("https://www.youtube.com/results?search_query=" + Uri.EscapeDataString(input.Text));
                     string input_data = Encoding.UTF8.GetString(raw_data);
@@ -505,18 +505,18 @@ namespace DRALAVO {
                     // a quote or backslash, which is stripped, e.g. `abc123"` becomes "abc123".
                     // With no match, input keeps the search term and it is added as-is below.
                     for (int Start = 220000; Start < input_data.Length; Start++) {
-                        currentChar += input_data[Start];
-                        if (boolean == 0 && currentChar.Contains("watch?v=")) {
-                            Console.WriteLine(currentChar.Length);
-                            boolean = 1;
-                            currentChar = "";
+                        buffer += input_data[Start];
+                        if (state == 0 && buffer.Contains("watch?v=")) {
+                            Console.WriteLine(buffer.Length);
+                            state = 1;
+                            buffer = "";
                             result.Text = "Getting link...";
                         }
-                        if (boolean == 1 && (currentChar.Contains("\"") || currentChar.Contains("\\"))) {
-                            boolean = 2;
-                            currentChar = currentChar.Remove(currentChar.Length - 1);
-                            input.Text = "https://www.youtube.com/watch?v=" + currentChar;
-                            currentChar = "";
+                        if (state == 1 && (buffer.Contains("\"") || buffer.Contains("\\"))) {
+                            state = 2;
+                            buffer = buffer.Remove(buffer.Length - 1);
+                            input.Text = "https://www.youtube.com/watch?v=" + buffer;
+                            buffer = "";
                             result.Text = "Link found!";
                             break;
                         }
@@ -526,8 +526,8 @@ namespace DRALAVO {
                 if (input.Text.Contains("youtube.com/playlist?list=")) {
                     result.Text = "Getting all videos in your playlist... This may take some time.";
                     int listVideosAdded = 0;
-                    string currentChar = "";
-                    int boolean = 0;
+                    string buffer = "";
+                    int state = 0;
                     WebClient net = new WebClient();
                     byte[] raw_data = net.DownloadData(input.Text);
                     string input_data = Encoding.UTF8.GetString(raw_data);
@@ -536,24 +536,24 @@ namespace DRALAVO {
                     // visited. Only captures containing "index" are kept, cut at their first
                     // backslash.
                     for (int Start = 140000; Start < input_data.Length; Start++) {
-                        currentChar += input_data[Start];
-                        if (boolean == 0 && currentChar.Contains("{\"webCommandMetadata\":{\"url\":\"/watch?v=")) {
-                            Console.WriteLine(currentChar.Length);
-                            boolean = 1;
-                            currentChar = "";
+                        buffer += input_data[Start];
+                        if (state == 0 && buffer.Contains("{\"webCommandMetadata\":{\"url\":\"/watch?v=")) {
+                            Console.WriteLine(buffer.Length);
+                            state = 1;
+                            buffer = "";
                             result.Text = "Getting all videos in your playlist... This may take some time. (" + (listVideosAdded + 1).ToString() + ")";
                             Console.WriteLine(listVideosAdded.ToString());
                         }
-                        if (boolean == 1 && (currentChar.Contains("\""))) {
-                            boolean = 0;
-                            currentChar = currentChar.Remove(currentChar.Length - 1);
-                            if (!list.Items.Contains("https://www.youtube.com/watch?v=" + currentChar)) {
-                                if (currentChar.Contains("index")) { // attempt at removing a bad URL
-                                    list.Items.Add("https://www.youtube.com/watch?v=" + currentChar.Substring(0, currentChar.IndexOf('\\')));
+                        if (state == 1 && (buffer.Contains("\""))) {
+                            state = 0;
+                            buffer = buffer.Remove(buffer.Length - 1);
+                            if (!list.Items.Contains("https://www.youtube.com/watch?v=" + buffer)) {
+                                if (buffer.Contains("index")) { // attempt at removing a bad URL
+                                    list.Items.Add("https://www.youtube.com/watch?v=" + buffer.Substring(0, buffer.IndexOf('\\')));
                                     listVideosAdded++;
                                 }
                             }
-                            currentChar = "";
+                            buffer = "";
                             result.Text = "Getting all videos in your playlist... This may take some time. (" + listVideosAdded.ToString() + " ✓)";
                         }
 
