@@ -584,12 +584,12 @@ namespace DRALAVO
             // The +4 skips the 4-character prefix {s:".
             nameIndex += 4;
             int linkStart = page.IndexOf("\", h:\"", nameIndex) + 7;
-            string[] alrev = GetAlbumAndYearFromPage(page, page.IndexOf(page.Substring(linkStart, page.IndexOf("\"", linkStart) - linkStart)));
-            Console.WriteLine("Album is " + alrev[0] + " and year is " + alrev[1]);
-            if (quickDetails != null) return new string[] { quickDetails, alrev[0], alrev[1] };
+            string[] albumAndYear = GetAlbumAndYearFromPage(page, page.IndexOf(page.Substring(linkStart, page.IndexOf("\"", linkStart) - linkStart)));
+            Console.WriteLine("Album is " + albumAndYear[0] + " and year is " + albumAndYear[1]);
+            if (quickDetails != null) return new string[] { quickDetails, albumAndYear[0], albumAndYear[1] };
             string linkLyrics = page.Substring(linkStart, page.IndexOf("\"", linkStart) - linkStart);
             string songLyrics = ExtractLyrics(linkLyrics, showPopups);
-            return new string[] { songLyrics, alrev[0], alrev[1] };
+            return new string[] { songLyrics, albumAndYear[0], albumAndYear[1] };
         }
 
         static string[] getArtistDetails(char searchChar, string songName, string artist, bool showPopups)

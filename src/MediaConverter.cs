@@ -338,8 +338,8 @@ namespace DRALAVO
                                         string newExt = this.ext.Text;
                                         taskBin.Add(Task.Run(() =>
                                         {
-                                            FileInfo keep = new FileInfo(file);
-                                            using (var image = new ImageMagick.MagickImage(keep.FullName))
+                                            FileInfo sourceFile = new FileInfo(file);
+                                            using (var image = new ImageMagick.MagickImage(sourceFile.FullName))
                                             {
                                                 // Output is the chosen folder plus the source base
                                                 // name plus the new extension. Sources with the same
@@ -370,8 +370,8 @@ namespace DRALAVO
                                     string newExt = this.ext.Text;
                                     taskBin.Add(Task.Run(() =>
                                     {
-                                        FileInfo keep = new FileInfo(path);
-                                        using (var image = new ImageMagick.MagickImage(keep.FullName))
+                                        FileInfo sourceFile = new FileInfo(path);
+                                        using (var image = new ImageMagick.MagickImage(sourceFile.FullName))
                                         {
                                             image.Write(Path.Combine(dialog.FileName, Path.GetFileNameWithoutExtension(path) + "." + newExt));
                                         }
