@@ -99,18 +99,15 @@ namespace DRALAVO
 
         public static string GetWebsiteData(string websiteLink)
         {
-            var data = GetWebsiteByteData(websiteLink);
             // The response is always decoded as UTF-8, whatever encoding the server declares.
-            string stringData = Encoding.UTF8.GetString(data);
-            return stringData;
+            return Encoding.UTF8.GetString(GetWebsiteByteData(websiteLink));
         }
 
         static byte[] GetWebsiteByteData(string websiteLink)
         {
             Console.WriteLine(websiteLink);
             WebClient myWebClient = new WebClient();
-            byte[] data = myWebClient.DownloadData(websiteLink);
-            return data;
+            return myWebClient.DownloadData(websiteLink);
         }
 
         public static bool ConvertMedia(string source, string target)

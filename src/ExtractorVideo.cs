@@ -631,8 +631,7 @@ namespace DRALAVO {
                     return "youtube.com/" + html.Substring(point, size);
                 }
                 var results = await youtube.Search.GetVideosAsync(input);
-                VideoSearchResult video = results[0];
-                return video.Url;
+                return results[0].Url;
             }
         }
 

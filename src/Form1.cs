@@ -265,7 +265,7 @@ namespace DRALAVO
                 for (var i = 0; i < files.Length; i++)
                 {
                     string libraryPath = Application.StartupPath + "\\" + RemoveInvalidFileNameChars(files[i]);
-                    string localVersion = Regex.Replace(GetFileVersion(libraryPath).ToString(), @"(\.0)+$", "");
+                    string localVersion = Regex.Replace(GetFileVersion(libraryPath), @"(\.0)+$", "");
                     if (localVersion != Regex.Replace(RemoveInvalidFileNameChars(versions[i]),@"(\.0)+$", ""))
                     {
                         Console.WriteLine("<" + files[i] + " " + localVersion + " vs " + Regex.Replace(RemoveInvalidFileNameChars(versions[i]), @"(\.0)+$", ""));

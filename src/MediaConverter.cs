@@ -148,10 +148,10 @@ namespace DRALAVO
                 // tags.
                 tags.Tag.Title = Regex.Replace(title, @"\p{C}+", string.Empty);
                 artist = artist.Replace(" - Topic", "");
-                tags.Tag.Performers = new string[1] { Regex.Replace(artist, @"\p{C}+", string.Empty) };
+                tags.Tag.Performers = new string[] { Regex.Replace(artist, @"\p{C}+", string.Empty) };
                 tags.Tag.Album = "";
                 // Year is the current year, not a release year.
-                tags.Tag.Year = uint.Parse(DateTime.Now.Year.ToString());
+                tags.Tag.Year = (uint)DateTime.Now.Year;
                 string lyrics = "";
                 // Any lookup failure is swallowed, so the tags are still saved with empty lyrics.
                 try
@@ -178,7 +178,7 @@ namespace DRALAVO
                         {
                             src = "https://www.azlyrics.com/lyrics/" + temp;
                             break;
-                        };
+                        }
                     }
                     // The second request is made only when the search page contained a result
                     // link.
@@ -206,7 +206,7 @@ namespace DRALAVO
                                 temp = temp.Replace(@"<br>", Environment.NewLine);
                                 lyrics = temp;
                                 break;
-                            };
+                            }
                         }
                     }
                 }
